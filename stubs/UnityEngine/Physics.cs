@@ -219,8 +219,9 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Moves the bodies under gravity onto the boxes below them, then sends the trigger and
-        /// collision messages for what overlaps or touches now.
+        /// Moves the bodies under gravity, onto the top of a solid box whose upper half a body's
+        /// bottom was in, then sends the trigger and collision messages for what overlaps or
+        /// touches now.
         /// </summary>
         internal static void Step(float deltaTime)
         {
@@ -259,7 +260,7 @@ namespace UnityEngine
                     other.Bounds(out otherMin, out otherMax);
                     if (other.gameObject != body.gameObject && !other.isTrigger &&
                         min.x < otherMax.x && max.x > otherMin.x && min.z < otherMax.z && max.z > otherMin.z &&
-                        otherMax.y > min.y && otherMax.y <= bottomBefore + 0.1f)
+                        otherMax.y > min.y && bottomBefore >= (otherMin.y + otherMax.y) * 0.5f)
                     {
                         top = Math.Max(top, otherMax.y);
                     }
