@@ -215,7 +215,7 @@ public class LevelTests
         Transform camera = Camera.main.transform;
         Vector3 player = Play.Position("Player");
         Assert.InRange(camera.position.z - player.z, 2.5f, 3.5f);
-        Assert.True(Vector3.Dot(camera.forward, (player - camera.position).normalized) > 0.95f);
+        Assert.True(Vector3.Distance(camera.forward, (player - camera.position).normalized) < 0.3f);
     }
 
     private static string Digits(string timer)

@@ -97,17 +97,13 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying;
-
         public void Play()
         {
-            isPlaying = true;
             SceneRunner.Print("[particles] " + name + " plays");
         }
 
         public void Stop()
         {
-            isPlaying = false;
         }
 
         public void Clear()

@@ -38,8 +38,6 @@ namespace UnityEngine
 
         public Transform transform { get { return m_transform; } }
 
-        public bool activeSelf { get { return m_active; } }
-
         public bool activeInHierarchy
         {
             get { return m_active && (m_transform.parent == null || m_transform.parent.gameObject.activeInHierarchy); }

@@ -21,7 +21,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Vector3 point;
-        public float distance;
         public Collider collider;
 
         public Transform transform { get { return collider == null ? null : collider.transform; } }
@@ -96,10 +95,14 @@ namespace UnityEngine
             for (int i = 0; i < 8; i++)
             {
                 Vector3 corner = center + Vector3.Scale(size * 0.5f, new Vector3((i & 1) == 0 ? -1 : 1, (i & 2) == 0 ? -1 : 1, (i & 4) == 0 ? -1 : 1));
-                Vector3 p = transform.TransformPoint(corner);
-                min = new Vector3(Math.Min(min.x, p.x), Math.Min(min.y, p.y), Math.Min(min.z, p.z));
-                max = new Vector3(Math.Max(max.x, p.x), Math.Max(max.y, p.y), Math.Max(max.z, p.z));
+                Grow(ref min, ref max, transform.TransformPoint(corner));
             }
+        }
+
+        internal static void Grow(ref Vector3 min, ref Vector3 max, Vector3 point)
+        {
+            min = new Vector3(Math.Min(min.x, point.x), Math.Min(min.y, point.y), Math.Min(min.z, point.z));
+            max = new Vector3(Math.Max(max.x, point.x), Math.Max(max.y, point.y), Math.Max(max.z, point.z));
         }
     }
 
@@ -205,7 +208,6 @@ namespace UnityEngine
                 {
                     nearest = enter;
                     hitInfo.point = ray.origin + ray.direction * enter;
-                    hitInfo.distance = enter;
                     hitInfo.collider = box;
                 }
             }
@@ -363,8 +365,8 @@ namespace UnityEngine
             {
                 Vector3 boxMin, boxMax;
                 box.Bounds(out boxMin, out boxMax);
-                min = new Vector3(Math.Min(min.x, boxMin.x), Math.Min(min.y, boxMin.y), Math.Min(min.z, boxMin.z));
-                max = new Vector3(Math.Max(max.x, boxMax.x), Math.Max(max.y, boxMax.y), Math.Max(max.z, boxMax.z));
+                BoxCollider.Grow(ref min, ref max, boxMin);
+                BoxCollider.Grow(ref min, ref max, boxMax);
             }
             return boxes.Count > 0;
         }

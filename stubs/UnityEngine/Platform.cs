@@ -9,7 +9,6 @@ namespace UnityEngine
 {
     public enum KeyCode
     {
-        None,
         Escape,
         Home,
         Mouse0,
@@ -20,9 +19,7 @@ namespace UnityEngine
     {
         Began,
         Moved,
-        Stationary,
-        Ended,
-        Canceled
+        Ended
     }
 
     public struct Touch
