@@ -87,7 +87,7 @@ namespace UnityEngine
         /// </summary>
         public static void LoadLevel(int index)
         {
-            LoadLevel(index >= 0 && index < SceneRunner.m_sceneNames.Count ? SceneRunner.m_sceneNames[index] : "#" + index);
+            LoadLevel(SceneRunner.SceneName(index));
         }
 
         public static void LoadLevel(string name)

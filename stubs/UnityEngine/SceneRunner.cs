@@ -63,7 +63,12 @@ namespace UnityEngine
 
         public static void Load(int index)
         {
-            Load(index >= 0 && index < m_sceneNames.Count ? m_sceneNames[index] : "#" + index);
+            Load(SceneName(index));
+        }
+
+        internal static string SceneName(int index)
+        {
+            return index >= 0 && index < m_sceneNames.Count ? m_sceneNames[index] : "#" + index;
         }
 
         /// <summary>
