@@ -258,10 +258,13 @@ namespace UnityEngine
                 float top = float.NegativeInfinity;
                 foreach (BoxCollider other in colliders)
                 {
+                    if (other.gameObject == body.gameObject || other.isTrigger)
+                    {
+                        continue;
+                    }
                     Vector3 otherMin, otherMax;
                     other.Bounds(out otherMin, out otherMax);
-                    if (other.gameObject != body.gameObject && !other.isTrigger &&
-                        min.x < otherMax.x && max.x > otherMin.x && min.z < otherMax.z && max.z > otherMin.z &&
+                    if (min.x < otherMax.x && max.x > otherMin.x && min.z < otherMax.z && max.z > otherMin.z &&
                         otherMax.y > min.y && bottomBefore >= (otherMin.y + otherMax.y) * 0.5f)
                     {
                         top = Math.Max(top, otherMax.y);
