@@ -244,6 +244,12 @@ public static class GameHost
             return (sprite.enabled ? ", shows " : ", hides ") + (sprite.sprite != null ? sprite.sprite.name : "its sprite") + color;
         }
 
+        LineRenderer line = go.GetComponent<LineRenderer>();
+        if (line != null)
+        {
+            return line.enabled ? ", flame from " + line.m_positions[0] + " to " + line.m_positions[1] : null;
+        }
+
         if (go.GetComponent<Collider>() != null || go.GetComponent<Rigidbody>() != null || go.GetComponent<Camera>() != null)
         {
             return string.Empty;

@@ -73,6 +73,7 @@ public static class Scenes
         Box(go, Vector3.zero, new Vector3(0.3f, 0.3f, 0.05f), false);
         Sprite(go, name);
         Sprite(Make("X", Vector3.zero, go.transform), "X");
+        go.AddComponent<FaceCamera>();
         return go;
     }
 

@@ -66,6 +66,14 @@ public class TitleTests
         Play.Do("tap SoundEffectsSwitch", "tap 1100 360");
         Assert.False(Play.Get<SoundEffectsSwitch>("SoundEffectsSwitch").m_rendererX.enabled);
         Assert.Equal(1, Play.Count("plays Sound01"));
+
+        // Each switch turns its back on the camera, so its front faces the player.
+        foreach (string name in new[] { "MusicSwitch", "SoundEffectsSwitch" })
+        {
+            Transform sprite = GameObject.Find(name).transform;
+            Vector3 away = (sprite.position - Camera.main.transform.position).normalized;
+            Assert.True(Vector3.Distance(sprite.forward, away) < 0.01f, name + " faces " + sprite.forward);
+        }
     }
 
     [Fact]
