@@ -63,9 +63,13 @@ public class UnityAds : MonoBehaviour {
 				return;
 			}
 		}
+		else
+		{
+			// No ad can be shown on this platform, so the current game level loads at once.
+			Global.GetAdsCount();
+			Application.LoadLevel(Global.m_currentGameLevel);
+		}
 
-		// Also reached on unsupported platforms, where no ad is shown and no level is loaded from
-		// here.
 		m_bAds = false;
 	}
 

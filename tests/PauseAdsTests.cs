@@ -88,7 +88,7 @@ public class PauseAdsTests
     }
 
     [Fact]
-    public void WithNoAdReadyTheTimeoutIsCountedAfterTwoSeconds()
+    public void WithNoAdReadyTheTimeoutIsCountedAfterTwoSecondsAndWithNoAdsTheLevelLoadsAtOnce()
     {
         Play.StartLevel();
         Play.Do("ad none");
@@ -99,6 +99,13 @@ public class PauseAdsTests
         Assert.Equal(1, Global.m_adsTimeout);
         Assert.Equal(1, PlayerPrefs.GetInt("AdsTimeout"));
         Assert.Equal(1, Play.Count("[error] The ad timeout.1"));
+        Assert.Equal("Level1", SceneRunner.m_sceneName);
+
+        // Where ads are not supported, the ad scene hands straight back to the level.
+        Application.platform = RuntimePlatform.WindowsEditor;
+        Application.LoadLevel("UnityAds");
+        Play.Do("wait 0.1");
+        Application.platform = RuntimePlatform.Android;
         Assert.Equal("Level1", SceneRunner.m_sceneName);
     }
 
